@@ -16,7 +16,7 @@ public class CoinsRewardManager : MonoBehaviour
 	}
 	void late()
 	{
-		PlayerPrefs.SetInt("Rewarded__CoinsDialog",0);
+		PlayerPrefs.SetInt("Rewarded_CoinsDialog",0);
 		PlayerPrefs.Save();
 	}
 
