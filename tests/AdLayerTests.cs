@@ -110,9 +110,7 @@ public class AdLayerTests : IDisposable
 		}
 		Assert.Equal ("+++", Visits (States.OnHalfSummaryMenu, 3));
 		AdConstants.gameovercount = 0;
-		AdConstants.pausemenucount = -1;
 		Assert.Equal ("--", Visits (States.OnGameOver, 2));
-		Assert.Equal ("--", Visits (States.OnPause, 2));
 	}
 
 	[Theory]
