@@ -378,17 +378,18 @@ public class AdController : MonoBehaviour
     /// </summary>
     IEnumerator checkInternetFile(Action<bool> action)
     {
-        www = new WWW("https://www.google.com");
-
-        yield return www;
-
-        if (www.error != null)
+        using (www = new WWW("https://www.google.com"))
         {
-            action(false);
-        }
-        else
-        {
-            action(true);
+            yield return www;
+
+            if (www.error != null)
+            {
+                action(false);
+            }
+            else
+            {
+                action(true);
+            }
         }
     }
     #endregion

@@ -239,7 +239,7 @@ namespace UnityEngine
 	/// <summary>
 	/// Sends no request: the error is set when the device is offline, so no run contacts the address.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public string error;
 
@@ -248,6 +248,10 @@ namespace UnityEngine
 			if (Application.internetReachability == NetworkReachability.NotReachable) {
 				error = "Cannot resolve destination host";
 			}
+		}
+
+		public void Dispose ()
+		{
 		}
 	}
 
