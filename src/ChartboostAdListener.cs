@@ -1,7 +1,5 @@
 using ChartboostSDK;
 using UnityEngine;
-using UnityEngine.Purchasing;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Wraps Chartboost caching and showing. Rewards reach the player through AdController.GaveReward.

@@ -351,7 +351,3 @@ namespace UnityEngine.Analytics
 		}
 	}
 }
-
-namespace UnityEngine.Purchasing
-{
-}
