@@ -84,7 +84,7 @@ public class AdmobAdListener : MonoBehaviour
 		if (ad.IsLoaded ()) {
 			ad.Show ();
 			AdConstants.showAd = false;
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed (label);
+			AnalyticsManager.Instance.adsServed (label);
 		}
 	}
 
@@ -98,7 +98,7 @@ public class AdmobAdListener : MonoBehaviour
 		if (rewardBasedVideo.IsLoaded ()) {
 			AdConstants.showAd = false;
 			rewardBasedVideo.Show ();
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("AM-REWARDED");
+			AnalyticsManager.Instance.adsServed ("AM-REWARDED");
 		}
 	}
 

@@ -28,7 +28,7 @@ public class ApplovinAdListener : MonoBehaviour
 		if(AppLovin.HasPreloadedInterstitial(null))
 		{
 			AppLovin.ShowInterstitial ();
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("AL-VIDEO");
+			AnalyticsManager.Instance.adsServed ("AL-VIDEO");
 			AdConstants.showAd = false;
 		}
 	}
@@ -68,7 +68,7 @@ public class ApplovinAdListener : MonoBehaviour
 			Debug.Log ("Applovin rewarded given");
 			// Needs an active object tagged "UI" with an AdController, or this throws.
 			GameObject.FindGameObjectWithTag ("UI").GetComponent<AdController>().GaveReward();
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("AL-REWARDED");
+			AnalyticsManager.Instance.adsServed ("AL-REWARDED");
 		}
         else if (ev.Contains("LOADEDREWARDED"))
         {

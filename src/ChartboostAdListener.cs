@@ -46,7 +46,7 @@ public class ChartboostAdListener : MonoBehaviour
 		if (Chartboost.hasInterstitial (CBLocation.Default)) {
 			Chartboost.showInterstitial (CBLocation.Default);
 			AdConstants.showAd = false;
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("CB-STATIC");
+			AnalyticsManager.Instance.adsServed ("CB-STATIC");
 		} 
 		// Caches again after every call, shown or not, so a later call can find an ad.
 		LoadInterstitalAd ();
@@ -64,7 +64,7 @@ public class ChartboostAdListener : MonoBehaviour
 			AdConstants.showAd = false;
 			Chartboost.showRewardedVideo (CBLocation.Default);
 			Debug.Log ("ad case chartboost CB- reward given");
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("CB-REWARDED");
+			AnalyticsManager.Instance.adsServed ("CB-REWARDED");
 
 		} else {
 			// No ad is ready, so this only requests one and shows nothing now.
@@ -103,7 +103,7 @@ public class ChartboostAdListener : MonoBehaviour
 		if (skippableVideoAd != null) {
 			AdConstants.showAd = false;
 			skippableVideoAd.show();
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("CB-VIDEO");
+			AnalyticsManager.Instance.adsServed ("CB-VIDEO");
 		} 
 		LoadVideoAd ();
 	}

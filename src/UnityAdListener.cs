@@ -16,7 +16,7 @@ public class UnityAdListener : MonoBehaviour
 		if (Advertisement.IsReady (AdConstants.unityVideoID)) {
 			AdConstants.showAd = false;
 			Advertisement.Show (AdConstants.unityVideoID);
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("UA-VIDEO");
+			AnalyticsManager.Instance.adsServed ("UA-VIDEO");
 		}
 	}
 
@@ -25,7 +25,7 @@ public class UnityAdListener : MonoBehaviour
 		if (Advertisement.IsReady (AdConstants.unityRewardedVideoID)) {
 			AdConstants.showAd = false;
 			Advertisement.Show (AdConstants.unityRewardedVideoID, new ShowOptions { resultCallback = HandleShowResult });
-			GenericSingletonClass<AnalyticsManager>.Instance.adsServed ("UA-REWARDED");
+			AnalyticsManager.Instance.adsServed ("UA-REWARDED");
 		}
 	}
 
